@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AxProtector.UI.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace AxProtector.UI
 {
